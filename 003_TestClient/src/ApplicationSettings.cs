@@ -9,6 +9,7 @@ namespace TestClient {
 	/// XmlSerializer stores public property names and needs the public parameterless constructor
 	/// below. Renaming either one stops older files from loading.
 	/// </summary>
+	[DataSaver("ApplicationSettings.xml", TypeSerializer = SerializerType.Xml)]
 	[Serializable] // Atrybut z wbudowanej biblioteki .NET, mówiący, że ta klasa nadaje się do serializowania
 	public class ApplicationSettings {
 		/// <summary>
