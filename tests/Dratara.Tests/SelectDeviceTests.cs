@@ -62,6 +62,8 @@ namespace Dratara.Tests
             Assert.Equal("Offline", Private<Button>(_form, "btnConnect").Text);
             Assert.Equal("Device:", Private<Label>(_form, "lblDevice").Text);
             Assert.Equal("RFT", Private<Label>(_form, "DeviceInfo").Text);
+            Assert.Equal("- None -", Private<Label>(_form, "SerialNumberInfo").Text);
+            Assert.Equal(_form.ClientSize.Height, Private<Panel>(_form, "panel1").Bottom);
         }
 
         [Fact]
