@@ -96,10 +96,14 @@ namespace Dratara.Business.RFT
                 // 2^88 = 309485009821345068724781056; an 88-bit code tops out at one less, yet the
                 // check only rejects values strictly greater than this.
                 var maxValue = BigInteger.Pow(new BigInteger(2), 88);
-                // Throws on non-numeric input instead of adding a validation error, so a malformed
-                // code escapes the ValidationException path.
-                var value = BigInteger.Parse(CardCode);
-                if(value > maxValue)
+                // A code that is not a number is a validation error like any other.
+                BigInteger value;
+                if(!BigInteger.TryParse(CardCode, out value))
+                {
+                    _validated = false;
+                    _validationResult.Add(new ValidationInfo { PropertyName = "CardCode", Message = UserValidationMessagesLocalization.CardCodeNotNumberValidationMessage, ValidationInfoType = ValidationInfoType.Error });
+                }
+                else if(value > maxValue)
                 {
                     _validated = false;
                     _validationResult.Add(new ValidationInfo { PropertyName = "CardCode", Message = UserValidationMessagesLocalization.CardCodeToBigValidationMessage, ValidationInfoType = ValidationInfoType.Error });

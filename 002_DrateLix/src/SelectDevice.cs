@@ -493,8 +493,11 @@ namespace DrateLix
             if (connectionParametersEdit != null)
             {
                 // Only one parameter editor is kept in the panel at a time. Clearing the panel
-                // first stops the old editor from staying docked next to the new one.
+                // first stops the old editor from staying docked next to the new one, and the old
+                // editor is disposed, as nothing uses it again.
+                var oldEdits = panelConnectionParametersEdit.Controls.Cast<Control>().ToList();
                 panelConnectionParametersEdit.Controls.Clear();
+                oldEdits.ForEach(oldEdit => oldEdit.Dispose());
                 panelConnectionParametersEdit.Controls.Add(connectionParametersEdit);
                 connectionParametersEdit.Dock = DockStyle.Fill;
 

@@ -27,6 +27,10 @@ namespace Dratara.Tests
             user.Name = "Anna";
             exception = Assert.Throws<ValidationException>(() => user.Validate());
             Assert.Equal("CardCode", exception.Result.Single().PropertyName);
+
+            user.CardCode = "12A4";
+            exception = Assert.Throws<ValidationException>(() => user.Validate());
+            Assert.Equal("Card code must be a number.", exception.Result.Single().Message);
         }
 
         [Fact]

@@ -53,6 +53,12 @@ namespace Dratara.Business.RFT.Localization {
             }
         }
         
+        internal static string CardCodeNotNumberValidationMessage {
+            get {
+                return ResourceManager.GetString("CardCodeNotNumberValidationMessage", resourceCulture);
+            }
+        }
+        
         internal static string UserNameCanNotBeEmptyValidationMessage {
             get {
                 return ResourceManager.GetString("UserNameCanNotBeEmptyValidationMessage", resourceCulture);
